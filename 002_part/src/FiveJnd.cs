@@ -1,0 +1,33 @@
+using UnityEngine;
+using PlayerPrefs = PreviewLabs.PlayerPrefs;
+/// <summary>
+/// Level button: stores level 5 under "jnd" and tells the JndChange in the scene.
+/// </summary>
+public class FiveJnd : TouchClass {
+	
+	int jnd; 
+ 	JndChange Number_one;
+	public Camera MainCamera; 
+ 	public AudioClip ButtonClick;
+	
+	public override void OnTouchBeganTouch ()
+	{
+		AudioSource.PlayClipAtPoint(ButtonClick, MainCamera.transform.position);
+      touch2Watch  = currTouch; 
+		
+	}
+	
+
+	public override void OnTouchEnded()
+	{
+		if ( currTouch ==  touch2Watch)
+		{
+		 	// A JndChange must be in the scene when the touch ends.
+		 	Number_one = FindObjectOfType<JndChange>();
+		 PlayerPrefs.SetInt("jnd" , 5);
+		 Number_one.Jnd(5);
+		}
+	
+	}
+	
+}

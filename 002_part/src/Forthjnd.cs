@@ -1,0 +1,39 @@
+using UnityEngine;
+using PreviewLabs;
+using PlayerPrefs = PreviewLabs.PlayerPrefs;
+/// <summary>
+/// Level button: stores level 4 under "jnd" and tells the JndChange in the scene.
+/// </summary>
+public class Forthjnd : TouchClass {
+	
+	int jnd; 
+ 	JndChange Number_one;
+	 	public Camera MainCamera; 
+ 	public AudioClip ButtonClick;
+	
+	 
+	public override void OnTouchBeganTouch ()
+	{
+		AudioSource.PlayClipAtPoint(ButtonClick, MainCamera.transform.position);
+       touch2Watch  = currTouch; 
+		
+	}
+	
+	public override void OnTouchEnded()
+	{
+		if ( currTouch ==  touch2Watch)
+		{
+			if ( currTouch ==  touch2Watch)
+			{
+				// A JndChange must be in the scene when the touch ends.
+				Number_one = FindObjectOfType<JndChange>();
+			 	PlayerPrefs.SetInt("jnd" , 4);
+			 	Number_one.Jnd(4);
+		
+			}
+	
+		}
+	
+	}
+	
+}

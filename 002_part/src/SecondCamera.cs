@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class SecondCamera : MonoBehaviour {
+
+	void Start () {                                                                                    
+	
+	}
+	
+
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,35 @@
+using UnityEngine;
+using PreviewLabs;
+using PlayerPrefs = PreviewLabs.PlayerPrefs;
+/// <summary>
+/// Level button: stores level 6 under "jnd" and tells the JndChange in the scene.
+/// </summary>
+public class SixJnd : TouchClass {
+	
+	int jnd; 
+ 	JndChange Number_one;
+	 	public Camera MainCamera; 
+ 	public AudioClip ButtonClick;
+	
+	 
+	public override void OnTouchBeganTouch ()
+	{
+		AudioSource.PlayClipAtPoint(ButtonClick, MainCamera.transform.position);
+      touch2Watch  = currTouch; 
+		
+	}
+	
+	
+	public override void OnTouchEnded()
+	{
+		if ( currTouch ==  touch2Watch)
+		{
+		// A JndChange must be in the scene when the touch ends.
+		Number_one = FindObjectOfType<JndChange>();
+		PlayerPrefs.SetInt("jnd" , 6);
+		Number_one.Jnd(6);
+		}
+	
+	}
+	
+}

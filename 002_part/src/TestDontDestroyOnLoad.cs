@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TestDontDestroyOnLoad : MonoBehaviour
+{
+    void Awake()
+    {
+        // Survives scene loads; reloading its scene adds another copy each time.
+        GameObject.DontDestroyOnLoad(gameObject);	
+    }
+}

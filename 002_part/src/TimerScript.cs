@@ -1,0 +1,91 @@
+using UnityEngine;
+using PlayerPrefs = PreviewLabs.PlayerPrefs;
+/// <summary>
+/// Counts the race time down once the start countdown enables it, then shows the time-over screen
+/// in the saved language.
+/// </summary>
+public class TimerScript : MonoBehaviour {
+	
+	public float time;
+	public GUIText TimeInStart; 
+	public bool isTimeIntheBeginStart;
+	public GameObject TouchDrive; 
+	public GameObject TimeOverAR; 
+	public GameObject TimeOverEN;	
+	public CarList CarListtClass;
+	public AudioClip ClockTick;
+	private bool ClockTickOn; 
+	private int i_car; 
+	void Awake () {
+		isTimeIntheBeginStart = false;
+		
+		// Index of the chosen car in CarListtClass.CarsArray, read once on load.
+		i_car = PlayerPrefs.GetInt ("Cars");
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		if (Application.loadedLevelName == "Twon")
+    {
+    // The "Twon" scene has no race timer, so this component turns itself off.
+    this.enabled = false;
+    }
+    else
+    {
+    
+
+		if (isTimeIntheBeginStart)
+		{
+	   
+	  
+	    
+		time -= Time.deltaTime;
+		
+		// Dividing by 120 gives about half the real minutes. With time 150, minutes is 1 and
+		// seconds is 30.
+		int minutes = System.Convert.ToInt32( time /120);
+		int seconds = System.Convert.ToInt32( time % 60);
+		// Hundredths of a second. With time 12.345 this gives 35 after rounding.
+		int fraction = System.Convert.ToInt32((time * 100) % 100);
+		
+		// ClockTickOn makes the tick play only once per race.
+		if (minutes <1 && ClockTickOn== false )
+		{
+			AudioSource.PlayClipAtPoint(ClockTick, Vector3.zero , 0.4f);
+			ClockTickOn = true; 
+		}
+		if(time > 0)
+		{
+		TimeInStart.text = string.Format ("{0:00}:{1:00}:{2:00}", minutes, seconds ,fraction);
+		}
+		else
+		{
+		TouchDrive.SetActive(false);
+	    CarListtClass.CarsArray[i_car].SetActive(false);
+		isTimeIntheBeginStart = false;
+		int i = PlayerPrefs.GetInt ("Lang");
+		if (i==1 )
+		{
+		TimeOverAR.SetActive(true); 
+		// PlayClipAtPoint leaves an object named "One shot audio"; removing it stops the tick.
+		GameObject temporaryScreenshotSound = GameObject.Find ("One shot audio");
+		Destroy(temporaryScreenshotSound);
+		
+		}
+		else
+		{
+		TimeOverEN.SetActive(true);
+		GameObject temporaryScreenshotSound = GameObject.Find ("One shot audio");
+		Destroy(temporaryScreenshotSound);
+		}
+	
+		
+		}
+		}	
+	 }	
+    }
+
+    
+
+  
+}
