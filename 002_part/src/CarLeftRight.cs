@@ -19,7 +19,7 @@ public class CarLeftRight : TouchClass {
     {
         if (CarSteer == 1)
         {
-            CarSteerlControl.steerInput = 1 ;
+            CarSteerlControl.steeringCar = 1 ;
             // Remembers the touch that started the press so only its release re-centres steering.
             this.touch2Watch = TouchClass.currTouch;
         }
