@@ -132,22 +132,22 @@ public partial class AIAreaSensor : MonoBehaviour
 		RearObjDetected = false;
 		LeftObjDetected = false;
 		RightObjDetected = false;
-		if (!object.Equals(DetectedObject, "lightDetectobj"))
+		if (!object.Equals(other.gameObject.transform.name, "lightDetectobj"))
 			DetectedObject[i] = other.gameObject;
-		if (object.Equals(DetectedObject, "lightDetectobj"))
+		if (object.Equals(other.gameObject.transform.name, "lightDetectobj"))
 			DetectedTrafficLights = other.gameObject;
 		i++;
 	}
 	
 	public virtual void  OnTriggerStay (Collider other)
 	{
-		if (object.Equals(DetectedObject, "lightDetectobj"))
+		if (object.Equals(other.gameObject.transform.name, "lightDetectobj"))
 		{
 			StreetLights lights = (StreetLights) DetectedTrafficLights.GetComponent(typeof(StreetLights));
 			if (lights.lightStatus != "red")
 				Physics.IgnoreCollision(other.collider, this.collider);
 		}
-		if (object.Equals(DetectedObject, "FrontSensor-calculated") || object.Equals(DetectedObject, "FrontSensor-security") || object.Equals(DetectedObject, "AreaSensor"))
+		if (object.Equals(other.gameObject.transform.name, "FrontSensor-calculated") || object.Equals(other.gameObject.transform.name, "FrontSensor-security") || object.Equals(other.gameObject.transform.name, "AreaSensor"))
 		{
 			Physics.IgnoreCollision(other.collider, this.collider);
 		}

@@ -149,6 +149,14 @@ public class AxisCarController : CarController
             {
                     brakeInput = 1;
             }
+        if (Gas == 1)
+        {
+            throttleInput = 1;
+        }
+        if (Break == 1)
+        {
+            brakeInput = 1;
+        }
        
    
         if (TouchDriveManager.Misc1Button.IsPressed)

@@ -25,7 +25,7 @@ public class CarGasORBreak : TouchClass
         }
         else if (CarPadeld == -1)
         {
-            CarPadelControl.brake = 1;
+            CarPadelControl.Break = 1;
         }
     }
     /// <summary>
@@ -34,7 +34,7 @@ public class CarGasORBreak : TouchClass
     void OnMouseUp()
     {
         CarPadelControl.Gas = 0;
-        CarPadelControl.brake = 0;
+        CarPadelControl.Break = 0;
         
     }
 
@@ -46,7 +46,7 @@ public class CarGasORBreak : TouchClass
         }
         else if (CarPadeld == -1)
         {
-            CarPadelControl.brake = 1;
+            CarPadelControl.Break = 1;
         }
     }
 
@@ -59,7 +59,7 @@ public class CarGasORBreak : TouchClass
         }
         else if (CarPadeld == -1)
         {
-            CarPadelControl.brake = 0;
+            CarPadelControl.Break = 0;
 
         }
     }
@@ -68,7 +68,7 @@ public class CarGasORBreak : TouchClass
     /// </summary>
     public override void OnTouchEndedAnywhere()
     {
-        CarPadelControl.brake = 0;
+        CarPadelControl.Break = 0;
         CarPadelControl.Gas = 0;
     }
 }

@@ -41,9 +41,8 @@ public class TimerScript : MonoBehaviour {
 	    
 		time -= Time.deltaTime;
 		
-		// Dividing by 120 gives about half the real minutes. With time 150, minutes is 1 and
-		// seconds is 30.
-		int minutes = System.Convert.ToInt32( time /120);
+		// Whole minutes: with time 150, minutes is 2 and seconds is 30.
+		int minutes = (int)( time /60);
 		int seconds = System.Convert.ToInt32( time % 60);
 		// Hundredths of a second. With time 12.345 this gives 35 after rounding.
 		int fraction = System.Convert.ToInt32((time * 100) % 100);
