@@ -52,6 +52,7 @@ namespace UnityEngine
 
 		public static void Label (Rect position, string text)
 		{
+			Host.shown.Add(text);
 		}
 
 		public static void DrawTexture (Rect position, Texture image)
@@ -71,7 +72,7 @@ namespace UnityEngine
 	{
 		public static void BeginArea (Rect screenRect) { }
 		public static void EndArea () { }
-		public static void Label (string text) { }
+		public static void Label (string text) { GUI.Label(new Rect(), text); }
 		public static bool Button (string text) { return GUI.Button(new Rect(), text); }
 	}
 

@@ -177,6 +177,8 @@ namespace UnityEngine
 		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static int frame;
 
+		/// <summary>The text labels the last OnGUI pass drew on the screen.</summary>
+		public static List<string> shown = new List<string>();
 		/// <summary>Everything the stand-ins printed, in order.</summary>
 		public static List<string> printed = new List<string>();
 		/// <summary>Objects given to DontDestroyOnLoad: they would outlive a level load.</summary>
@@ -210,6 +212,7 @@ namespace UnityEngine
 			clicked.Clear();
 			typed = null;
 			printed.Clear();
+			shown.Clear();
 			keptOnLoad.Clear();
 			Physics.ignored.Clear();
 			Time.time = 0;
@@ -302,7 +305,8 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				Print("exception in " + script.GetType().Name + "." + name + ": " + e.InnerException);
+				string where = e.InnerException.StackTrace.Split('\n')[0].Trim();
+				Print("exception in " + script.GetType().Name + "." + name + ": " + e.InnerException.Message + " " + where);
 			}
 			return true;
 		}
@@ -337,10 +341,11 @@ namespace UnityEngine
 			return scripts;
 		}
 
+		/// <summary>A script made during this frame has not started yet, so it waits for the next.</summary>
 		static void Call (List<MonoBehaviour> scripts, string name)
 		{
 			foreach (MonoBehaviour script in scripts)
-				if (script.enabled && !script.destroyed && script.gameObject.activeInHierarchy)
+				if (script.enabled && script.started && !script.destroyed && script.gameObject.activeInHierarchy)
 					Invoke(script, name, null);
 		}
 
@@ -360,6 +365,7 @@ namespace UnityEngine
 				if (routine.frame < frame && Time.time >= routine.wakeAt && !routine.owner.destroyed && routine.owner.gameObject.activeInHierarchy)
 					Step(routine);
 			Call(Scripts(), "LateUpdate");
+			shown.Clear();
 			Call(Scripts(), "OnGUI");
 			DrawGizmos();
 			clicked.Clear();
@@ -379,7 +385,9 @@ namespace UnityEngine
 		/// <summary>The editor's gizmo pass, which these scripts also use to keep their data current.</summary>
 		public static void DrawGizmos ()
 		{
-			Call(Scripts(), "OnDrawGizmos");
+			foreach (MonoBehaviour script in Scripts())
+				if (script.enabled && !script.destroyed && script.gameObject.activeInHierarchy)
+					Invoke(script, "OnDrawGizmos", null);
 		}
 
 		/// <summary>The application ends: every script gets OnApplicationQuit.</summary>

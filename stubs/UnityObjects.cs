@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -121,12 +122,20 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T> () where T : Object
 		{
+			Object[] found = FindObjectsOfType(typeof(T));
+			return found.Length > 0 ? (T) found[0] : null;
+		}
+
+		/// <summary>The components of that type on active objects, in the order the objects were made.</summary>
+		public static Object[] FindObjectsOfType (Type type)
+		{
+			List<Object> found = new List<Object>();
 			foreach (GameObject go in Host.SceneObjects())
 				if (go.activeInHierarchy)
 					foreach (Component component in go.components)
-						if (component is T)
-							return (T) (Object) component;
-			return null;
+						if (type.IsInstanceOfType(component))
+							found.Add(component);
+			return found.ToArray();
 		}
 
 		internal Object ShallowCopy ()
@@ -202,6 +211,11 @@ namespace UnityEngine
 				if (component.GetType().Name == type)
 					return component;
 			return null;
+		}
+
+		public Component[] GetComponents (Type type)
+		{
+			return components.Where(type.IsInstanceOfType).ToArray();
 		}
 
 		/// <summary>This object's own component first, then its active children's, depth first.</summary>
