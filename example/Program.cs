@@ -95,7 +95,12 @@ public static class Program
 			Console.WriteLine("on screen: " + string.Join(" | ", Host.shown));
 		if (Host.keptOnLoad.Count > 0)
 			Console.WriteLine("kept across level loads: " + string.Join(", ", Host.keptOnLoad.Select(g => g.name)));
-		PrintSaved(savedBefore, PlayerPrefs.Saved());
+		Dictionary<string, JsonElement> saved = PlayerPrefs.Saved();
+		PrintSaved("saved data changed:", savedBefore, saved);
+		// Values set but never flushed are lost when the program ends, as on the phone.
+		Dictionary<string, JsonElement> unsaved = PlayerPrefs.InMemory().Where(v => !saved.ContainsKey(v.Key) || saved[v.Key].ToString() != v.Value.ToString()).ToDictionary(v => v.Key, v => v.Value);
+		if (unsaved.Count > 0)
+			PrintSaved("set but not saved (lost at the end):", saved, unsaved);
 	}
 
 	/// <summary>A script or component type of the game or of the engine, by its class name.</summary>
@@ -157,7 +162,6 @@ public static class Program
 			return asset;
 		}
 		GameObject go = new GameObject(name);
-		go.transform.parent = main.transform;
 		OnScreen(go);
 		parts.Add(go);
 		if (type == typeof(GameObject))
@@ -201,16 +205,14 @@ public static class Program
 		return current;
 	}
 
-	/// <summary>The object a part hangs from in the scene, made when it hangs from the example's object.</summary>
+	/// <summary>The object a part hangs from in the scene, made when it hangs from nothing.</summary>
 	static GameObject Parent (GameObject go)
 	{
 		Transform parent = go.transform.parent;
-		if (parent is null || parent.gameObject == main)
+		if (parent is null)
 		{
 			GameObject holder = new GameObject(go.name + " parent");
-			holder.transform.parent = main.transform;
-			holder.transform.localPosition = Vector3.zero;
-			holder.transform.localEulerAngles = Vector3.zero;
+			holder.transform.position = go.transform.position;
 			OnScreen(holder);
 			parts.Add(holder);
 			go.transform.parent = holder.transform;
@@ -319,7 +321,7 @@ public static class Program
 		}
 		if (verb == "object")
 		{
-			// A named part of the scene that scripts look up with GameObject.Find.
+			// A named part hanging from the object, such as one that scripts look up with GameObject.Find.
 			GameObject named = new GameObject(argument.Split(':')[0]);
 			named.tag = argument.Contains(":") ? argument.Split(':')[1] : "Untagged";
 			named.transform.parent = main.transform;
@@ -457,9 +459,15 @@ public static class Program
 		foreach (Component script in main.GetComponents(typeof(Component)))
 			Photon(script, sent);
 		Console.WriteLine("sent: " + string.Join(", ", sent.ToArray().Select(Text)));
+		// The copy is of the whole car, with its parts, as a prefab holds them.
+		GameObject[] loose = parts.Where(p => p != null && p.transform.parent is null).ToArray();
+		foreach (GameObject part in loose)
+			part.transform.parent = main.transform;
 		main.SetActive(false);
 		GameObject copy = (GameObject) Object.Instantiate(main, Vector3.zero, Quaternion.identity);
 		main.SetActive(true);
+		foreach (GameObject part in loose)
+			part.transform.parent = null;
 		Dictionary<string, string> spawned = Snapshot(copy, "remote ");
 		copy.GetComponent<PhotonView>().isMine = false;
 		copy.SetActive(true);
@@ -497,11 +505,17 @@ public static class Program
 		return line;
 	}
 
-	/// <summary>Each object's state and its components' public values, by object name.</summary>
+	/// <summary>
+	/// Each object's state and its components' public values, by object name, for the root with
+	/// its children and, for the example's object, the parts made for it.
+	/// </summary>
 	public static Dictionary<string, string> Snapshot (GameObject root, string prefix)
 	{
 		Dictionary<string, string> values = new Dictionary<string, string>();
-		foreach (GameObject go in Hierarchy(root))
+		IEnumerable<GameObject> scene = Hierarchy(root);
+		if (root == main)
+			scene = scene.Concat(parts.Where(p => p != null && p.transform.parent is null).SelectMany(Hierarchy));
+		foreach (GameObject go in scene)
 		{
 			if (!labels.ContainsKey(go))
 				labels[go] = prefix + go.name;
@@ -509,9 +523,10 @@ public static class Program
 			values[label + ".name"] = go.name;
 			values[label + ".active"] = Text(go.activeSelf);
 			values[label + ".tag"] = go.tag;
-			// Parts are shown in their parent's frame, so they do not all move when the root does.
-			values[label + ".position"] = Text(go == root ? go.transform.position : go.transform.localPosition);
-			values[label + ".rotation"] = Text(go == root ? go.transform.eulerAngles : go.transform.localEulerAngles);
+			// Children are shown in their parent's frame, so they do not all move when it does.
+			bool child = go.transform.parent is not null;
+			values[label + ".position"] = Text(child ? go.transform.localPosition : go.transform.position);
+			values[label + ".rotation"] = Text(child ? go.transform.localEulerAngles : go.transform.eulerAngles);
 			foreach (Component component in go.GetComponents(typeof(Component)))
 			{
 				string owner = label + "." + component.GetType().Name;
@@ -561,17 +576,17 @@ public static class Program
 		lines.ForEach(Console.WriteLine);
 	}
 
-	static void PrintSaved (Dictionary<string, JsonElement> from, Dictionary<string, JsonElement> to)
+	static void PrintSaved (string title, Dictionary<string, JsonElement> from, Dictionary<string, JsonElement> to)
 	{
 		List<string> lines = new List<string>();
-		foreach (string key in to.Keys.Union(from.Keys))
+		foreach (string key in to.Keys.Union(from.Keys.Where(to.ContainsKey)).Union(title.StartsWith("saved") ? from.Keys : new string[0]))
 		{
 			string old = from.ContainsKey(key) ? from[key].ToString() : "(none)";
 			string now = to.ContainsKey(key) ? to[key].ToString() : "(none)";
 			if (old != now)
 				lines.Add("  " + key + ": " + old + " -> " + now);
 		}
-		Console.WriteLine("saved data changed:" + (lines.Count == 0 ? " nothing" : ""));
+		Console.WriteLine(title + (lines.Count == 0 ? " nothing" : ""));
 		lines.ForEach(Console.WriteLine);
 	}
 }

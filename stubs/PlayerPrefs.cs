@@ -29,6 +29,12 @@ namespace PreviewLabs
 			}
 		}
 
+		/// <summary>The values as the game sees them now, flushed or not.</summary>
+		public static Dictionary<string, JsonElement> InMemory ()
+		{
+			return new Dictionary<string, JsonElement>(Values);
+		}
+
 		/// <summary>What the data folder holds now, whatever is still unflushed in memory.</summary>
 		public static Dictionary<string, JsonElement> Saved ()
 		{

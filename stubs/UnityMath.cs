@@ -27,7 +27,7 @@ namespace UnityEngine
 
 		public override string ToString ()
 		{
-			return string.Format("({0:F1}, {1:F1})", x, y);
+			return "(" + Vector3.Show(x) + ", " + Vector3.Show(y) + ")";
 		}
 	}
 
@@ -64,7 +64,14 @@ namespace UnityEngine
 
 		public override string ToString ()
 		{
-			return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z);
+			return "(" + Show(x) + ", " + Show(y) + ", " + Show(z) + ")";
+		}
+
+		/// <summary>One decimal, with no minus sign on what rounds to zero.</summary>
+		internal static string Show (float value)
+		{
+			double rounded = Math.Round(value, 1);
+			return (rounded == 0 ? 0 : rounded).ToString("F1", System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
 
