@@ -216,6 +216,7 @@ namespace UnityEngine
 			keptOnLoad.Clear();
 			Physics.ignored.Clear();
 			Time.time = 0;
+			Time.deltaTime = 0.02f;
 			Application.loadedLevelName = "";
 			Application.platform = RuntimePlatform.LinuxPlayer;
 			Input.mousePosition = Vector3.zero;
