@@ -42,6 +42,7 @@ public static class PaymentManagerExample
 	}
 }
 
+/// <summary>Keeps the listeners; with no social network, none is ever called.</summary>
 public class IOSSocialManager
 {
 	public static IOSSocialManager instance = new IOSSocialManager();
@@ -52,14 +53,6 @@ public class IOSSocialManager
 		if (!listeners.ContainsKey(eventName))
 			listeners[eventName] = new List<Action>();
 		listeners[eventName].Add(listener);
-	}
-
-	/// <summary>Fires a kept listener; only a test calls this, there is no social network.</summary>
-	public void dispatchEvent (string eventName)
-	{
-		if (listeners.ContainsKey(eventName))
-			foreach (Action listener in listeners[eventName].ToArray())
-				listener();
 	}
 }
 

@@ -345,7 +345,6 @@ namespace UnityEngine
 
 		public Component GetComponent (Type type) { return gameObject.GetComponent(type); }
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T>(); }
-		public Component GetComponent (string type) { return gameObject.GetComponent(type); }
 		public Component[] GetComponentsInChildren (Type type) { return gameObject.GetComponentsInChildren(type); }
 
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }

@@ -44,6 +44,14 @@ public abstract class SceneTest : IDisposable
 		return new GameObject(name);
 	}
 
+	/// <summary>A plain object hanging from another, as a part of it.</summary>
+	protected static GameObject Child (GameObject parent, string name)
+	{
+		GameObject child = Thing(name);
+		child.transform.parent = parent.transform;
+		return child;
+	}
+
 	protected static GUIText Text (string name)
 	{
 		return Thing(name).AddComponent<GUIText>();

@@ -3,13 +3,6 @@ using Xunit;
 
 public class AITrafficTests : SceneTest
 {
-	static GameObject Child (GameObject parent, string name)
-	{
-		GameObject child = Thing(name);
-		child.transform.parent = parent.transform;
-		return child;
-	}
-
 	/// <summary>A path object whose child points lie at the x, z pairs given, each with limit 40.</summary>
 	static GizmoPoints Path (params float[] xz)
 	{

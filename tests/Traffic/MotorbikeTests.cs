@@ -3,13 +3,6 @@ using Xunit;
 
 public class MotorbikeTests : SceneTest
 {
-	static GameObject Child (GameObject parent, string name)
-	{
-		GameObject child = Thing(name);
-		child.transform.parent = parent.transform;
-		return child;
-	}
-
 	/// <summary>A motorbike as its scene has it: values, steering and engine on one body.</summary>
 	static Bike_Engine Bike (string preset)
 	{
