@@ -231,10 +231,14 @@ namespace UnityEngine
 				MakePrefab(child.gameObject);
 		}
 
+		/// <summary>A finger's touch in the next frame; a finger already down keeps its place in the list.</summary>
 		public static void Touch (int fingerId, Vector2 position, TouchPhase phase)
 		{
-			touches.RemoveAll(t => t.fingerId == fingerId);
-			touches.Add(new Touch(fingerId, position, phase));
+			int index = touches.FindIndex(t => t.fingerId == fingerId);
+			if (index < 0)
+				touches.Add(new Touch(fingerId, position, phase));
+			else
+				touches[index] = new Touch(fingerId, position, phase);
 		}
 
 		public static void Hold (string keyOrButton) { held.Add(keyOrButton); }
