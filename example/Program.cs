@@ -88,7 +88,7 @@ public static class Program
 		foreach (GameObject go in parts)
 			Console.WriteLine("  " + Describe(go));
 		PrintChanges(before, Snapshot(main, ""));
-		string[] made = Object.FindObjectsOfType(typeof(Transform)).Where(t => !existing.Contains(((Transform) t).gameObject) && ((Transform) t).parent == null && ((Transform) t).gameObject != main).Select(t => t.name).ToArray();
+		string[] made = Object.FindObjectsOfType(typeof(Transform)).Where(t => !existing.Contains(((Transform) t).gameObject) && !parts.Contains(((Transform) t).gameObject) && ((Transform) t).parent == null && ((Transform) t).gameObject != main).Select(t => t.name).ToArray();
 		if (made.Length > 0)
 			Console.WriteLine("new objects: " + string.Join(", ", made.GroupBy(n => n).Select(g => g.Count() > 1 ? g.Key + " x" + g.Count() : g.Key)));
 		if (Host.shown.Count > 0)
