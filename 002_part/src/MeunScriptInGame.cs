@@ -2,7 +2,7 @@ using PreviewLabs;
 
 /// <summary>
 /// In-game menu button. MeunItem picks its action: 1 and 2 leave the Photon room and load a scene,
-/// 3 and 4 close the settings menu.
+/// 3 and 4 choose the wheel ("STEER" 1) or the arrows ("STEER" 2) and close the settings menu.
 /// </summary>
 public class MeunScriptInGame : TouchClass {
 	
@@ -78,6 +78,9 @@ public override void OnTouchEnded()
 			
 		    if (currTouch == touch2Watch)
 			{
+			 WhatisKindOFSteer = 1;
+			 PlayerPrefs.SetInt("STEER", WhatisKindOFSteer);
+			 PlayerPrefs.Flush();
 		     SettingMeun.SetActive(false);
 			
 			}
@@ -85,6 +88,9 @@ public override void OnTouchEnded()
 			case 4:
 		    if (currTouch == touch2Watch)
 			{
+			 WhatisKindOFSteer = 2;
+			 PlayerPrefs.SetInt("STEER", WhatisKindOFSteer);
+			 PlayerPrefs.Flush();
 		     SettingMeun.SetActive(false);
 		    }
 		    break; 

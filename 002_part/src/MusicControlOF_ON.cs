@@ -7,6 +7,9 @@ public class MusicControlOF_ON : TouchClass
 
 	//for unity editor
 	[Range(1,2)] public int MusicON_OFF;
+	// The theme music the "off" click found; Find sees no inactive object, so the "on" click uses these.
+	private GameObject Music;
+	private GameObject Music2;
 	
 	//----->
 	
@@ -41,12 +44,12 @@ public class MusicControlOF_ON : TouchClass
 			MusicON_OFF +=1; // for next click use the else if 
 			if(GameObject.Find("ThemeMusicA") != null)//find the music and turn it off 
 			{
-				GameObject Music = GameObject.Find("ThemeMusicA"); // music plyer 
+				Music = GameObject.Find("ThemeMusicA"); // music plyer 
 				Music.SetActive(false); // turn off
 			}
 			if(GameObject.Find("ThemeMusicB") != null)//find the music and turn it off
 			{
-				GameObject Music2 = GameObject.Find("ThemeMusicB");
+				Music2 = GameObject.Find("ThemeMusicB");
 				Music2.SetActive(false);
 			}
 		
@@ -58,14 +61,12 @@ public class MusicControlOF_ON : TouchClass
 			MusicOFF.SetActive(true);
 			MusicON.SetActive(false);
 			MusicON_OFF -=1;
-			if(GameObject.Find("ThemeMusicA") != null)
+			if(Music != null)
 			{
-				GameObject Music = GameObject.Find("ThemeMusicA");
 				Music.SetActive(true);
 			}
-			if(GameObject.Find("ThemeMusicB") != null)
+			if(Music2 != null)
 			{
-				GameObject Music2 = GameObject.Find("ThemeMusicB");
 				Music2.SetActive(true);
 			}
 

@@ -43,9 +43,9 @@ public class TimerScript : MonoBehaviour {
 		
 		// Whole minutes: with time 150, minutes is 2 and seconds is 30.
 		int minutes = (int)( time /60);
-		int seconds = System.Convert.ToInt32( time % 60);
-		// Hundredths of a second. With time 12.345 this gives 35 after rounding.
-		int fraction = System.Convert.ToInt32((time * 100) % 100);
+		int seconds = (int)( time % 60);
+		// Whole hundredths of a second. With time 12.345 this gives 34.
+		int fraction = (int)((time * 100) % 100);
 		
 		// ClockTickOn makes the tick play only once per race.
 		if (minutes <1 && ClockTickOn== false )

@@ -49,7 +49,7 @@ public class NavigationTests : MenuScene
 	}
 
 	[Fact]
-	public void MusicButtonStartsOnItsSavedSpriteAndAClickSwitchesTheThemeMusicOff ()
+	public void MusicButtonStartsOnItsSavedSpriteAndClicksSwitchTheThemeMusicOffAndOnAgain ()
 	{
 		GameObject themeA = Thing("ThemeMusicA");
 		GameObject themeB = Thing("ThemeMusicB");
@@ -59,9 +59,13 @@ public class NavigationTests : MenuScene
 		Assert.False(music.MusicOFF.activeSelf);
 
 		music.gameObject.SendMessage("OnMouseDown", null);
-
 		Assert.False(themeA.activeSelf || themeB.activeSelf);
 		Assert.Equal(2, music.MusicON_OFF);
+
+		music.gameObject.SendMessage("OnMouseDown", null);
+		Assert.True(themeA.activeSelf && themeB.activeSelf);
+		Assert.True(music.MusicOFF.activeSelf);
+		Assert.Equal(1, music.MusicON_OFF);
 	}
 
 	[Fact]

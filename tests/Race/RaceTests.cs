@@ -37,9 +37,9 @@ public class RaceTests : RaceSceneTest
 	}
 
 	[Fact]
-	public void CountdownHoldsTheCarThenGoStartsTheClockInWholeMinutes ()
+	public void CountdownHoldsTheCarThenGoStartsTheClockInWholeMinutesSecondsAndHundredths ()
 	{
-		Race(150);
+		Race(149.82f);
 		Host.Frame();
 		Assert.Equal("5", countdown.TimeInStart.text);
 		Assert.True(car.rigidbody.isKinematic);
@@ -48,11 +48,11 @@ public class RaceTests : RaceSceneTest
 		Go();
 		Assert.False(car.rigidbody.isKinematic);
 		Assert.True(countdown.AIcars.activeSelf);
-		Assert.Equal("02:30:98", clock.TimeInStart.text);
+		Assert.Equal("02:29:80", clock.TimeInStart.text);
 		Host.Frame();
 		Assert.Equal("Goooooo!", countdown.TimeInStart.text);
 		Assert.True(countdown == null);
-		Assert.Equal("02:30:96", clock.TimeInStart.text);
+		Assert.Equal("02:29:78", clock.TimeInStart.text);
 	}
 
 	[Theory]
@@ -122,7 +122,7 @@ public class RaceTests : RaceSceneTest
 	}
 
 	[Fact]
-	public void MenuItemsFlushAndLeaveOrCloseTheSettingsInTheSavedLanguage ()
+	public void MenuItemsFlushAndLeaveOrChooseTheSteeringAndCloseTheSettingsInTheSavedLanguage ()
 	{
 		PlayerPrefs.SetInt("Lang", 1);
 		GameObject settings = Thing("Settings");
@@ -131,11 +131,20 @@ public class RaceTests : RaceSceneTest
 		Assert.True(items[0].AR.activeSelf);
 		Assert.False(items[0].EN.activeSelf);
 
-		Tap(items[2]);
-		Assert.False(settings.activeSelf);
-		settings.SetActive(true);
 		Tap(items[3]);
 		Assert.False(settings.activeSelf);
+		Assert.Equal(2, PlayerPrefs.Saved()["STEER"].GetInt32());
+		Car();
+		CarLeftRight right = Script<CarLeftRight>();
+		right.CarSteer = 1;
+		Wake(right);
+		Host.Touch(0, Centre(right), TouchPhase.Began);
+		Host.Frames(2);
+		Assert.Equal(1, car.steer);
+		settings.SetActive(true);
+		Tap(items[2]);
+		Assert.False(settings.activeSelf);
+		Assert.Equal(1, PlayerPrefs.Saved()["STEER"].GetInt32());
 		Assert.Equal("", Application.loadedLevelName);
 
 		Tap(items[1]);
