@@ -416,12 +416,13 @@ public static class Program
 		return path.Length == 0 && argument.Contains("@") ? null : AsObject(Resolve(path));
 	}
 
-	/// <summary>A finger goes down; Unity also sends OnMouseDown to the object under it.</summary>
+	/// <summary>A finger goes down; Unity also sends OnMouseDown to the object under it, after the frame's Start pass.</summary>
 	static void Down (string argument)
 	{
 		Finger finger = new Finger { id = nextFinger++, began = TargetObject(argument) };
 		fingers.Add(finger);
 		Host.Touch(finger.id, Target(argument), TouchPhase.Began);
+		Host.StartScripts();
 		finger.began?.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
 		Host.Frame();
 	}

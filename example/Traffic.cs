@@ -159,13 +159,13 @@ public static class Traffic
 		return sensor;
 	}
 
-	/// <summary>An object of that name in the world, made on first use; a position moves it.</summary>
+	/// <summary>The scene's object of that name, else one made on first use; a position moves it.</summary>
 	public static GameObject Obstacle (string name, Vector3? position)
 	{
 		GameObject other;
 		if (!obstacles.TryGetValue(name, out other) || other == null)
 		{
-			other = name == "lightDetectobj" && light != null ? light.gameObject : new GameObject(name);
+			other = GameObject.Find(name) ?? new GameObject(name);
 			if (other.GetComponent<Collider>() == null)
 				other.AddComponent<BoxCollider>();
 			obstacles[name] = other;

@@ -310,10 +310,14 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException e)
 			{
-				string where = e.InnerException.StackTrace.Split('\n')[0].Trim();
-				Print("exception in " + script.GetType().Name + "." + name + ": " + e.InnerException.Message + " " + where);
+				Log(script.GetType().Name + "." + name, e.InnerException);
 			}
 			return true;
+		}
+
+		static void Log (string where, Exception e)
+		{
+			Print("exception in " + where + ": " + e.Message + " " + e.StackTrace.Split('\n')[0].Trim());
 		}
 
 		internal static void StartRoutine (MonoBehaviour owner, IEnumerator steps)
@@ -323,9 +327,19 @@ namespace UnityEngine
 			Step(routine);
 		}
 
+		/// <summary>One step of a coroutine; an exception is printed and ends only that coroutine, as Unity does.</summary>
 		static void Step (Routine routine)
 		{
-			if (!routine.steps.MoveNext())
+			bool more = false;
+			try
+			{
+				more = routine.steps.MoveNext();
+			}
+			catch (Exception e)
+			{
+				Log(routine.owner.GetType().Name + " coroutine", e);
+			}
+			if (!more)
 			{
 				routines.Remove(routine);
 				return;
@@ -359,12 +373,7 @@ namespace UnityEngine
 		{
 			frame++;
 			Time.time += Time.deltaTime;
-			foreach (MonoBehaviour script in Scripts())
-				if (!script.started && script.enabled && !script.destroyed && script.gameObject.activeInHierarchy)
-				{
-					script.started = true;
-					Invoke(script, "Start", null);
-				}
+			StartScripts();
 			Call(Scripts(), "Update");
 			foreach (Routine routine in routines.ToArray())
 				if (routine.frame < frame && Time.time >= routine.wakeAt && !routine.owner.destroyed && routine.owner.gameObject.activeInHierarchy)
@@ -379,6 +388,17 @@ namespace UnityEngine
 			touches.RemoveAll(t => t.phase == TouchPhase.Ended || t.phase == TouchPhase.Canceled);
 			for (int i = 0; i < touches.Count; i++)
 				touches[i] = new Touch(touches[i].fingerId, touches[i].position, TouchPhase.Stationary);
+		}
+
+		/// <summary>The frame's Start pass: each script not yet started, if enabled and active, starts.</summary>
+		public static void StartScripts ()
+		{
+			foreach (MonoBehaviour script in Scripts())
+				if (!script.started && script.enabled && !script.destroyed && script.gameObject.activeInHierarchy)
+				{
+					script.started = true;
+					Invoke(script, "Start", null);
+				}
 		}
 
 		public static void Frames (int count)
