@@ -5,14 +5,6 @@ using PlayerPrefs = PreviewLabs.PlayerPrefs;
 
 public class DrivingTests : RaceSceneTest
 {
-	static T Control<T> (System.Action<T> set) where T : TouchClass
-	{
-		T control = Script<T>();
-		set(control);
-		Wake(control);
-		return control;
-	}
-
 	[Fact]
 	public void ThrottleButtonAndSteeringWheelDriveTheCar ()
 	{

@@ -41,6 +41,15 @@ public abstract class RaceSceneTest : SceneTest
 		return car;
 	}
 
+	/// <summary>A touch control of the race scene, set up and started.</summary>
+	protected static T Control<T> (System.Action<T> set) where T : TouchClass
+	{
+		T control = Script<T>();
+		set(control);
+		Wake(control);
+		return control;
+	}
+
 	static Transform Wheel (GameObject body)
 	{
 		GameObject holder = Thing("Wheel");

@@ -135,9 +135,7 @@ public class RaceTests : RaceSceneTest
 		Assert.False(settings.activeSelf);
 		Assert.Equal(2, PlayerPrefs.Saved()["STEER"].GetInt32());
 		Car();
-		CarLeftRight right = Script<CarLeftRight>();
-		right.CarSteer = 1;
-		Wake(right);
+		CarLeftRight right = Control<CarLeftRight>(a => a.CarSteer = 1);
 		Host.Touch(0, Centre(right), TouchPhase.Began);
 		Host.Frames(2);
 		Assert.Equal(1, car.steer);
