@@ -184,6 +184,8 @@ namespace UnityEngine
 		/// <summary>Objects given to DontDestroyOnLoad: they would outlive a level load.</summary>
 		public static List<GameObject> keptOnLoad = new List<GameObject>();
 		public static bool echo = true;
+		/// <summary>False plays a built game: no gizmo pass at the end of each frame.</summary>
+		public static bool gizmos = true;
 
 		class Routine
 		{
@@ -215,6 +217,7 @@ namespace UnityEngine
 			shown.Clear();
 			keptOnLoad.Clear();
 			Physics.ignored.Clear();
+			gizmos = true;
 			Time.time = 0;
 			Time.deltaTime = 0.02f;
 			Application.loadedLevelName = "";
@@ -381,7 +384,8 @@ namespace UnityEngine
 			Call(Scripts(), "LateUpdate");
 			shown.Clear();
 			Call(Scripts(), "OnGUI");
-			DrawGizmos();
+			if (gizmos)
+				DrawGizmos();
 			clicked.Clear();
 			typed = null;
 			heldBefore = new HashSet<string>(held);

@@ -250,6 +250,7 @@ namespace UnityEngine
 		public static float Sqrt (float f) { return (float) Math.Sqrt(f); }
 		public static float Pow (float f, float p) { return (float) Math.Pow(f, p); }
 		public static float Abs (float f) { return Math.Abs(f); }
+		public static float Max (float a, float b) { return Math.Max(a, b); }
 		public static float Clamp (float value, float min, float max) { return Math.Max(min, Math.Min(max, value)); }
 
 		/// <summary>

@@ -24,8 +24,8 @@ public partial class AIAreaSensor : MonoBehaviour
 	public bool LeftObjDetected = false;
 	
 	/// <summary>
-	/// Recomputes distances and sides in the editor gizmo pass; the last slot is never processed
-	/// because the loop stops at Length - 1.
+	/// Recomputes distances and sides, each frame from Update and in the editor gizmo pass; the
+	/// last slot is never processed because the loop stops at Length - 1.
 	/// </summary>
 	public virtual void  OnDrawGizmos ()
 	{
@@ -103,6 +103,7 @@ public partial class AIAreaSensor : MonoBehaviour
 			CarDirection = "West";
 		else if (CarAngle > 310 || CarAngle < 60)
 			CarDirection = "North";
+		OnDrawGizmos ();
 		
 		// Slot index wraps after 8, so slot 9 is never filled by a trigger.
 		if (i > 8)

@@ -90,7 +90,7 @@ public partial class AICarEngine : MonoBehaviour
 			if (AIcontroller.CarStopped == CarStopped)
 			{
 				// Counts per frame, not per second: about 667 stopped frames pass before the avoid
-				// manoeuvre starts.
+				// manoeuvre starts; moving starts the count again.
 				timeCheck += 0.003f;
 				if (timeCheck > 2)
 				{
@@ -102,6 +102,8 @@ public partial class AICarEngine : MonoBehaviour
 					RightFront();
 				}
 			}
+			else
+				timeCheck = 0;
 			
 			
 			// limitedSpeed doubles as brake torque: 30 while over the point's limit, otherwise 0.
@@ -149,33 +151,33 @@ public partial class AICarEngine : MonoBehaviour
 
 		WheelFrictionCurve friction;
 		friction = BLW.sidewaysFriction;
-		// Grip scales inversely with speed; at speed 0 this divides by zero and gives infinity.
-		friction.extremumValue = (((rigidbody.mass)*15)/(speed));
+		// Grip scales inversely with speed; below speed 1 it keeps the grip of speed 1.
+		friction.extremumValue = (((rigidbody.mass)*15)/Mathf.Max(speed, 1));
 		BLW.sidewaysFriction = friction;
 		friction = BRW.sidewaysFriction;
-		friction.extremumValue = (((rigidbody.mass)*15)/(speed));
+		friction.extremumValue = (((rigidbody.mass)*15)/Mathf.Max(speed, 1));
 		BRW.sidewaysFriction = friction;
 		friction = FLW.sidewaysFriction;
-		friction.extremumValue = (((rigidbody.mass)*15)/(speed));
+		friction.extremumValue = (((rigidbody.mass)*15)/Mathf.Max(speed, 1));
 		FLW.sidewaysFriction = friction;
 		friction = FRW.sidewaysFriction;
-		friction.extremumValue = (((rigidbody.mass)*15)/(speed));
+		friction.extremumValue = (((rigidbody.mass)*15)/Mathf.Max(speed, 1));
 		FRW.sidewaysFriction = friction;
 
 		friction = BLW.forwardFriction;
-		friction.extremumValue = (((rigidbody.mass)*1600)/(speed));
+		friction.extremumValue = (((rigidbody.mass)*1600)/Mathf.Max(speed, 1));
 		BLW.forwardFriction = friction;
 		friction = BRW.forwardFriction;
-		friction.extremumValue = (((rigidbody.mass)*1600)/(speed));
+		friction.extremumValue = (((rigidbody.mass)*1600)/Mathf.Max(speed, 1));
 		BRW.forwardFriction = friction;
 		friction = FLW.forwardFriction;
-		friction.extremumValue = (((rigidbody.mass)*1600)/(speed));
+		friction.extremumValue = (((rigidbody.mass)*1600)/Mathf.Max(speed, 1));
 		FLW.forwardFriction = friction;
 		friction = FRW.forwardFriction;
-		friction.extremumValue = (((rigidbody.mass)*1600)/(speed));
+		friction.extremumValue = (((rigidbody.mass)*1600)/Mathf.Max(speed, 1));
 		FRW.forwardFriction = friction;
 		
-		if (BRW.isGrounded == true)
+		if (BLW.isGrounded == true)
 		{
 			Vector3 FLP = FLW.transform.TransformPoint(FLW.center);
 			MFLW.transform.rotation = FLW.transform.rotation * Quaternion.Euler(rValue, FLW.steerAngle, 0);
@@ -219,9 +221,9 @@ public partial class AICarEngine : MonoBehaviour
 				MBLW.transform.position = BLP - (BLW.transform.up * BLW.suspensionDistance);
 			}
 		}
-		// The back right visual wheel is gated on the opposite wheel's ground contact, as the
-		// block above is on BRW.
-		if (BLW.isGrounded == true)
+		// The back right visual wheel is gated on its own ground contact, as the block above is
+		// on BLW.
+		if (BRW.isGrounded == true)
 		{
 			//BRW
 			Vector3 BRP = BRW.transform.TransformPoint(BRW.center);
@@ -242,7 +244,7 @@ public partial class AICarEngine : MonoBehaviour
 	{
 		Vector3 relativeCheckPos = transform.InverseTransformPoint(new Vector3(points[currentPoint].position.x, transform.position.y, points[currentPoint].position.z));
 		// Steer input is the sideways share of the direction to the target, from -1 to 1.
-		inputSteer = relativeCheckPos.x / relativeCheckPos.magnitude;
+		inputSteer = relativeCheckPos.magnitude > 0 ? relativeCheckPos.x / relativeCheckPos.magnitude : 0;
 
 		// With accuracy 100 a point counts as reached within 15 units; accuracy at or above 115
 		// means no point is ever reached.
@@ -294,9 +296,9 @@ public partial class AICarEngine : MonoBehaviour
 			FRW.motorTorque = 80;
 			carAIStatus = "GoStraightAhead";
 		}
-		// Sensors are only cleared when the short-range sensor sees nothing, otherwise the last
-		// phase does nothing.
-		if (time > 0.4f && time < 0.45f && calculatedData.DetectedObj == null)
+		// Sensors are only cleared when the short-range sensor sees nothing but its own stand-in,
+		// otherwise the last phase does nothing.
+		if (time > 0.4f && time < 0.45f && (calculatedData.DetectedObj == null || calculatedData.DetectedObj == frontSensorCObj))
 		{
 			FLW.motorTorque = 50;
 			FRW.motorTorque = 50;
@@ -351,7 +353,7 @@ public partial class AICarEngine : MonoBehaviour
 		{
 			FLW.steerAngle = -steerAIAngle/4;
 			FRW.steerAngle = -steerAIAngle/4;
-			if (calculatedData.DetectedObj == null)
+			if (calculatedData.DetectedObj == null || calculatedData.DetectedObj == frontSensorCObj)
 			{
 				FLW.motorTorque = 50;
 				FRW.motorTorque = 50;

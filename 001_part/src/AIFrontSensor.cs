@@ -81,7 +81,7 @@ public class AIFrontSensor : MonoBehaviour {
 
 	public void OnTriggerStay (Collider other)
 	{
-		if (DetectedObject == "lightDetectobj")
+		if (DetectedObject == "lightDetectobj" && other.gameObject == DetectedObj)
 		{
 			StreetLights StreetLightsScript = (StreetLights)DetectedTrafficLights.GetComponent (typeof(StreetLights));
 			if (StreetLightsScript.lightStatus != "red")
@@ -95,8 +95,9 @@ public class AIFrontSensor : MonoBehaviour {
 			}
 		}
 
-		// Other cars' sensors and area colliders are never treated as obstacles.
-		if (DetectedObject == "FrontSensor-calculated" || DetectedObject == "FrontSensor-security" || DetectedObject == "AreaCollider") {
+		// Collisions with other cars' sensors and area colliders are ignored while they stay, so
+		// they do not enter again.
+		if (other.gameObject.transform.name == "FrontSensor-calculated" || other.gameObject.transform.name == "FrontSensor-security" || other.gameObject.transform.name == "AreaCollider") {
 			Physics.IgnoreCollision (other.collider, this.collider);
 		}
 

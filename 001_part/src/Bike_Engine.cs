@@ -107,10 +107,10 @@ public class Bike_Engine : MonoBehaviour {
 		// speedCalculator scales m/s into the speed units used by the limits.
 		currentSpeed = rigidbody.velocity.magnitude * speedFactor;
 		// Above the forward or reverse limit the front wheel is braked at 160 until speed drops
-		// back.
+		// back; below it the brake is released unless "s" brakes above half top speed.
 		if ((currentSpeed > maxFrontSpeed && EngineRPM > 0) || (currentSpeed > maxRearSpeed && EngineRPM < 0))
 			FW.brakeTorque = 160f;
-		else if (currentSpeed < maxFrontSpeed)
+		else if (currentSpeed < maxFrontSpeed && !(Input.GetKey ("s") && currentSpeed > maxFrontSpeed / 2))
 			FW.brakeTorque = 0;
 
 		rigidbody.centerOfMass = CenterOfMass;

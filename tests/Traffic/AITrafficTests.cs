@@ -196,8 +196,10 @@ public class AITrafficTests : SceneTest
 		GameObject.Find("Point_1").GetComponent<PointSettings>().maxSpeed = 20;
 		AICarEngine car = Car(path, 3);
 		Host.DrawGizmos();
-		Host.Frame();
+		Host.Frames(2);
 		Assert.Equal(0, car.currentPoint);
+		Assert.Equal(0, car.FLW.steerAngle);
+		Assert.Equal(1600, car.BLW.forwardFriction.extremumValue);
 		car.transform.position = new Vector3(0, 0, 16);
 		Host.Frame();
 		Assert.Equal(0, car.currentPoint);
@@ -237,11 +239,16 @@ public class AITrafficTests : SceneTest
 		Assert.Equal(100, open.FLW.brakeTorque);
 		truck.transform.position = new Vector3(0, 0, 40);
 		open.rigidbody.velocity = new Vector3(0, 0, 5);
+		hemmed.rigidbody.velocity = new Vector3(0, 0, 5);
 		Host.Frames(150);
 		Assert.Equal("TurnRight", open.carAIStatus);
 		Assert.Equal("navigateToPoints", ai.commandToCar);
+		Assert.Equal("navigateToPoints", AI(hemmed).commandToCar);
 		Assert.Equal(0, ai.convertDisToBrake);
 		Assert.Equal(0, ai.brakeSecurity);
+		open.rigidbody.velocity = Vector3.zero;
+		Host.Frames(5);
+		Assert.Equal("navigateToPoints", ai.commandToCar);
 	}
 
 	[Fact]
@@ -254,6 +261,7 @@ public class AITrafficTests : SceneTest
 		truck.transform.position += new Vector3(0, 7, 0);
 		Collider bike = Obstacle("Bike", -3, 2);
 		Host.DrawGizmos();
+		Host.gizmos = false;
 		Host.Frame();
 		car.rigidbody.velocity = new Vector3(0, 0, 25);
 		Send(front, "OnTriggerEnter", truck);
@@ -300,9 +308,17 @@ public class AITrafficTests : SceneTest
 		Host.Frames(60);
 		Assert.Null(sensor.DetectedObj);
 		Send(sensor, "OnTriggerEnter", light);
+		Send(sensor, "OnTriggerStay", truck);
+		Assert.Same(light.gameObject, sensor.DetectedObj);
 		Send(sensor, "OnTriggerStay", light);
 		Assert.Null(sensor.DetectedObj);
 		Assert.True(Physics.GetIgnoreCollision(light.collider, sensor.collider));
+		Collider other = Obstacle("FrontSensor-calculated", 0, 5);
+		Send(sensor, "OnTriggerEnter", other);
+		Send(sensor, "OnTriggerStay", truck);
+		Send(sensor, "OnTriggerStay", other);
+		Assert.True(Physics.GetIgnoreCollision(other, sensor.collider));
+		Assert.False(Physics.GetIgnoreCollision(truck, sensor.collider));
 	}
 
 	[Fact]

@@ -76,6 +76,12 @@ public class MotorbikeTests : SceneTest
 		normal.rigidbody.velocity = new Vector3(0, 0, 9);
 		Host.Frame();
 		Assert.Equal(0, normal.FW.brakeTorque);
+		normal.FW.rpm = 100;
+		normal.rigidbody.velocity = new Vector3(0, 0, 15);
+		Host.Frame();
+		Host.Hold("s");
+		Host.Frame();
+		Assert.Equal(50, normal.FW.brakeTorque);
 	}
 
 	[Fact]
