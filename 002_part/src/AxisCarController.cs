@@ -32,6 +32,7 @@ public class AxisCarController : CarController
     public float steeringCar;
     public int i ;
 	private int NumberOFcamera  = 0 ;
+	private bool CameraHeld;
     public GameObject deshbord;
 
     /// <summary>
@@ -164,8 +165,8 @@ public class AxisCarController : CarController
             handbrakeInput = 1;
         }
 
-		// Views cycle: 1 follow camera, 2 camera1 fixed at camera2Postion, 3 ThirdCamera.
-		if(TouchDriveManager.CameraButton.IsPressed)
+		// Each press moves one view on: 1 follow camera, 2 camera1 fixed at camera2Postion, 3 ThirdCamera.
+		if(TouchDriveManager.CameraButton.IsPressed && !CameraHeld)
 		{
 			NumberOFcamera++;
 			if(NumberOFcamera ==1 )
@@ -195,6 +196,7 @@ public class AxisCarController : CarController
 
 
 		}
+		CameraHeld = TouchDriveManager.CameraButton.IsPressed;
 
 
         // Once GearUp is set, shifting comes from the Gear touch flags; each flag is cleared after

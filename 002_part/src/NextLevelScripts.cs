@@ -31,9 +31,8 @@ public class NextLevelScripts :  TouchClass {
 			// value.
 			if(Levelint > i)
 			{
-				// This path does not flush, so the progress is saved only when something else
-				// flushes.
 				PlayerPrefs.SetInt("LevelNumber" , Levelint);
+				PlayerPrefs.Flush();
 				UnityEngine.Application.LoadLevel (Levelint.ToString());
 			}
 			else

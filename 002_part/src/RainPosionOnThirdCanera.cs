@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class RainPosionOnthirdCanera : MonoBehaviour {
+public class RainPosionOnThirdCanera : MonoBehaviour {
 
     public GameObject Rain;
     public GameObject Camera1;

@@ -44,6 +44,7 @@ public class GarageTests : MenuScene
 		Assert.True(right.CarListtClass.CarsArray[1].activeSelf);
 		Assert.Equal("Toyota Land Cruiser 3 Door 2013", right.Carinfo.text);
 		Assert.False(right.PoPUP_Icons.activeSelf);
+		Assert.True(right.FreeMedalsEN.activeSelf);
 		Assert.Equal(2, Saved("i"));
 		Assert.False(arrow.CarsPart1.activeSelf);
 		Assert.True(arrow.CarsPart2.activeSelf && arrow.ArrowBack.activeSelf);
@@ -277,6 +278,7 @@ public class GarageTests : MenuScene
 		}
 
 		Assert.Equal(4, PlayerPrefs.GetInt("LevelNumber"));
+		Assert.Equal(4, Saved("LevelNumber"));
 		Assert.Equal("2", Application.loadedLevelName);
 	}
 

@@ -160,6 +160,10 @@ public class DrivingTests : RaceSceneTest
 		Tap(drive.CameraButton);
 		Assert.True(follow.enabled);
 		Assert.False(car.ThirdCamera.activeSelf);
+
+		Hold(drive.CameraButton, 3);
+		Assert.Same(car.camera2Postion.transform, car.camera1.transform.parent);
+		Assert.False(car.ThirdCamera.activeSelf);
 	}
 
 	[Fact]

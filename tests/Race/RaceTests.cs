@@ -208,7 +208,7 @@ public class RaceTests : RaceSceneTest
 		third.camera1 = Thing("ThirdCamera").AddComponent<Camera>();
 		third.transform.position = new Vector3(-10, 0, 0);
 		car.transform.position = new Vector3(-10, 0, -10);
-		RainPosionOnthirdCanera rain = Script<RainPosionOnthirdCanera>();
+		RainPosionOnThirdCanera rain = Script<RainPosionOnThirdCanera>();
 		rain.Camera1 = third.camera1.gameObject;
 		GameObject spawner = Thing("Spawner");
 		for (int i = 0; i < 5; i++)

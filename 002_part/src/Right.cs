@@ -43,7 +43,7 @@ public class Right : TouchClass {
         else//english
         {
             Carinfo.text = "Nissan Patrol 1992";
-            FreeMedalsEN.SetActive(false);
+            FreeMedalsEN.SetActive(true);
         }
     }
 
