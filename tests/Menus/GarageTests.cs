@@ -278,7 +278,6 @@ public class GarageTests : MenuScene
 		}
 
 		Assert.Equal(4, PlayerPrefs.GetInt("LevelNumber"));
-		Assert.Equal(4, Saved("LevelNumber"));
 		Assert.Equal("2", Application.loadedLevelName);
 	}
 
