@@ -108,7 +108,6 @@ public partial class AIAreaSensor : MonoBehaviour
 		// Slot index wraps after 8, so slot 9 is never filled by a trigger.
 		if (i > 8)
 			i = 0;
-		AICarEngine engine = (AICarEngine) AICarEngineLocalization.GetComponent(typeof(AICarEngine));
 		int j;
 		// Slots farther than 15 units are cleared; the arrays must hold at least 10 entries.
 		for (j = 0; j < 10; j++)

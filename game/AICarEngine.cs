@@ -79,15 +79,13 @@ public partial class AICarEngine : MonoBehaviour
 	
 	public virtual void  Update ()
 	{
-		bool CarStopped = true;
-		
 		AIComponent AIcontroller = (AIComponent) AIComponentObj.GetComponent(typeof(AIComponent));
 		AIFrontSensor calculatedData = (AIFrontSensor) frontSensorCObj.GetComponent(typeof(AIFrontSensor));
 			
 		carCommand = AIcontroller.commandToCar;
 		if (AIcontroller.commandToCar == "navigateToPoints")
 		{
-			if (AIcontroller.CarStopped == CarStopped)
+			if (AIcontroller.CarStopped)
 			{
 				// Counts per frame, not per second: about 667 stopped frames pass before the avoid
 				// manoeuvre starts; moving starts the count again.
@@ -261,10 +259,8 @@ public partial class AICarEngine : MonoBehaviour
 	
 	public virtual void  LeftFront ()
 	{
-		AIComponent AIcontroller = (AIComponent) AIComponentObj.GetComponent(typeof(AIComponent));
 		AIFrontSensor calculatedData = (AIFrontSensor) frontSensorCObj.GetComponent(typeof(AIFrontSensor));
 		AIFrontSensor LongRangeSensorData = (AIFrontSensor) frontSensorSObj.GetComponent(typeof(AIFrontSensor));
-		int t = 0;
 		// Phases are measured in per-frame steps of 0.003, so the brake phase lasts about 33
 		// frames.
 		time += 0.003f;
@@ -314,10 +310,8 @@ public partial class AICarEngine : MonoBehaviour
 	
 	public virtual void  RightFront ()
 	{
-		AIComponent AIcontroller = (AIComponent) AIComponentObj.GetComponent(typeof(AIComponent));
 		AIFrontSensor calculatedData = (AIFrontSensor) frontSensorCObj.GetComponent(typeof(AIFrontSensor));
 		AIFrontSensor LongRangeSensorData = (AIFrontSensor) frontSensorSObj.GetComponent(typeof(AIFrontSensor));
-		int t = 0;
 		time += 0.003f;
 
 		if (time > 0 && time < 0.1f)

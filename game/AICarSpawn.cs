@@ -11,25 +11,25 @@ public class AICarSpawn : MonoBehaviour
     
     public virtual void OnDrawGizmos ()
     {
-        GizmoPoints g = (GizmoPoints)SelectedLine.GetComponent(typeof(GizmoPoints));
+        GizmoPoints line = (GizmoPoints)SelectedLine.GetComponent(typeof(GizmoPoints));
         // Allows one car per four waypoints, so 20 targets give 5 cars.
-        maxAmountOfCar = g.AItargets.Length / 4;
+        maxAmountOfCar = line.AItargets.Length / 4;
     }
     
     public virtual void Start ()
     {
-        GizmoPoints g = (GizmoPoints)SelectedLine.GetComponent(typeof(GizmoPoints));
+        GizmoPoints line = (GizmoPoints)SelectedLine.GetComponent(typeof(GizmoPoints));
         if (carPerLine > maxAmountOfCar)
-        carPerLine = g.AItargets.Length / 4;
+        carPerLine = line.AItargets.Length / 4;
         int i = 0;
         while (i < carPerLine)
         {
-            GameObject k = (GameObject) Instantiate(AICars[UnityEngine.Random.Range(0, AICars.Length)], new Vector3(i * 20, 20, 100), Quaternion.identity);
-            AICarEngine j = (AICarEngine) k.GetComponent(typeof(AICarEngine));
-            k.transform.parent = transform;
+            GameObject car = (GameObject) Instantiate(AICars[UnityEngine.Random.Range(0, AICars.Length)], new Vector3(i * 20, 20, 100), Quaternion.identity);
+            AICarEngine engine = (AICarEngine) car.GetComponent(typeof(AICarEngine));
+            car.transform.parent = transform;
             // Each car starts at every fourth waypoint, which matches that cap. Cars are placed 20
             // units apart along x.
-            j.ID = i * 4;
+            engine.ID = i * 4;
             i++;
         }
     }

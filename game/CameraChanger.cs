@@ -21,9 +21,7 @@ public class CameraChanger : MonoBehaviour {
 	}
 
 public void OnGUI (){
-		bool Switch = true;
-		CarEngine CarComponent = (CarEngine) gameObject.GetComponent (typeof(CarEngine));
-		if (CameraCheck == Switch){
+		if (CameraCheck){
 			// Only one camera button is drawn at a time, chosen by CameraCheck; pressing it swaps
 			// the active car model and camera pair.
 			if (GUI.Button(new Rect(Screen.width/2 + 50, 10, 150, 50), "Camera: CamIn")){ 
@@ -56,7 +54,7 @@ public void OnGUI (){
 			}
 			}
 			else{
-				if(AccelerometerChanger == Switch){
+				if(AccelerometerChanger){
 					if (GUI.Button(new Rect(Screen.width/2 + 50, 70, 150, 50), "Accelerometer: OFF")){
 		   				CarEngine.Accelerometer = false;
 						AccelerometerChanger = false;
