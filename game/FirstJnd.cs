@@ -5,7 +5,7 @@ using PlayerPrefs = PreviewLabs.PlayerPrefs;
 /// </summary>
 public class FirstJnd : TouchClass {
 	int jnd; 
- 	JndChange Number_one; 
+ 	JndChange jndChange; 
  	public Camera MainCamera; 
  	public AudioClip ButtonClick;
 	
@@ -22,9 +22,9 @@ public class FirstJnd : TouchClass {
 		if ( currTouch ==  touch2Watch)
 		{
 		 // The JndChange is looked up on each release, not cached.
-		 Number_one = FindObjectOfType<JndChange>();
+		 jndChange = FindObjectOfType<JndChange>();
 		PlayerPrefs.SetInt("jnd" , 1); 
-		Number_one.Jnd(1);
+		jndChange.Jnd(1);
 		}
 	
 	}

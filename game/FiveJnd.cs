@@ -6,7 +6,7 @@ using PlayerPrefs = PreviewLabs.PlayerPrefs;
 public class FiveJnd : TouchClass {
 	
 	int jnd; 
- 	JndChange Number_one;
+ 	JndChange jndChange;
 	public Camera MainCamera; 
  	public AudioClip ButtonClick;
 	
@@ -23,9 +23,9 @@ public class FiveJnd : TouchClass {
 		if ( currTouch ==  touch2Watch)
 		{
 		 	// A JndChange must be in the scene when the touch ends.
-		 	Number_one = FindObjectOfType<JndChange>();
+		 	jndChange = FindObjectOfType<JndChange>();
 		 PlayerPrefs.SetInt("jnd" , 5);
-		 Number_one.Jnd(5);
+		 jndChange.Jnd(5);
 		}
 	
 	}

@@ -7,7 +7,7 @@ using PlayerPrefs = PreviewLabs.PlayerPrefs;
 public class Forthjnd : TouchClass {
 	
 	int jnd; 
- 	JndChange Number_one;
+ 	JndChange jndChange;
 	 	public Camera MainCamera; 
  	public AudioClip ButtonClick;
 	
@@ -26,9 +26,9 @@ public class Forthjnd : TouchClass {
 			if ( currTouch ==  touch2Watch)
 			{
 				// A JndChange must be in the scene when the touch ends.
-				Number_one = FindObjectOfType<JndChange>();
+				jndChange = FindObjectOfType<JndChange>();
 			 	PlayerPrefs.SetInt("jnd" , 4);
-			 	Number_one.Jnd(4);
+			 	jndChange.Jnd(4);
 		
 			}
 	

@@ -41,11 +41,9 @@ public class InputTextControl : MonoBehaviour {
 		}
 		else{
 			Score = www.text;
-			string c_upon = www.text.Trim();
-			string pName = c_upon;
-			string pName2 = c_upon;
-			string substring = pName.Substring(0,11);
-			string substring2 = pName2.Substring(0,7);
+			string coupon = www.text.Trim();
+			string substring = coupon.Substring(0,11);
+			string substring2 = coupon.Substring(0,7);
 			if(name == substring ){
 				if(PlayerPrefs.HasKey("_D_ollers")){
 					_D_ollers = PlayerPrefs.GetInt("_D_ollers");

@@ -7,7 +7,7 @@ public class LeftMed : TouchClass {
 	public AudioClip ButtonClickEnd ;
 	public MedalsList  MedalsListClass ;
 	public GUIText Medinfo ;
-	private int i ;
+	private int MedalsIndex ;
 	public RTL.NumberFormat NumberFormat = RTL.NumberFormat.eastern;  
 	private int Lang ;
 	void Start(){
@@ -20,10 +20,10 @@ public class LeftMed : TouchClass {
 	
 	void MedalsAndMedalsInfo(int Lang){
 		if(Lang==1){
-			i = PreviewLabs.PlayerPrefs.GetInt("Medals");
-			if(i >0){
+			MedalsIndex = PreviewLabs.PlayerPrefs.GetInt("Medals");
+			if(MedalsIndex >0){
 				AudioSource.PlayClipAtPoint(ButtonClick,MainCamera.transform.position);
-				switch(i)
+				switch(MedalsIndex)
 				{
 				case 1:				
 					MedalsListClass.MedallsArray[1].SetActive(false);
@@ -31,7 +31,7 @@ public class LeftMed : TouchClass {
 					Medinfo.text =  RTL.GetText("10,000 ميدالية" , NumberFormat ,true ) ;
 					PreviewLabs.PlayerPrefs.SetInt("Medals",0);
 					PreviewLabs.PlayerPrefs.Flush ();
-					i--;
+					MedalsIndex--;
 					break;
 				case 2:
 					MedalsListClass.MedallsArray[2].SetActive(false);
@@ -39,7 +39,7 @@ public class LeftMed : TouchClass {
 					Medinfo.text =  RTL.GetText("100000 ميدالية" , NumberFormat ,true );
 					PreviewLabs.PlayerPrefs.SetInt("Medals",1);
 					PreviewLabs.PlayerPrefs.Flush ();
-					i--;
+					MedalsIndex--;
 					break;
 				case 3:
 					MedalsListClass.MedallsArray[3].SetActive(false);
@@ -47,7 +47,7 @@ public class LeftMed : TouchClass {
 					Medinfo.text =  RTL.GetText("500000 ميدالية" , NumberFormat ,true );
 					PreviewLabs.PlayerPrefs.SetInt("Medals",2);
 					PreviewLabs.PlayerPrefs.Flush ();
-					i--;
+					MedalsIndex--;
 					break;		
 				}
 			}
@@ -56,11 +56,11 @@ public class LeftMed : TouchClass {
 			}
 		}
 		else{
-			i = PreviewLabs.PlayerPrefs.GetInt("Medals");
-			if(i >0){
+			MedalsIndex = PreviewLabs.PlayerPrefs.GetInt("Medals");
+			if(MedalsIndex >0){
 				AudioSource.PlayClipAtPoint(ButtonClick,MainCamera.transform.position);
-				i = PreviewLabs.PlayerPrefs.GetInt("Medals");
-				switch(i)
+				MedalsIndex = PreviewLabs.PlayerPrefs.GetInt("Medals");
+				switch(MedalsIndex)
 				{
 				case 1:				
 					MedalsListClass.MedallsArray[1].SetActive(false);
@@ -68,7 +68,7 @@ public class LeftMed : TouchClass {
 					Medinfo.text =    "Tiny bundle 10,000 Medals";
 					PreviewLabs.PlayerPrefs.SetInt("Medals",0);
 					PreviewLabs.PlayerPrefs.Flush ();
-					i--;
+					MedalsIndex--;
 					break;
 				case 2:
 					MedalsListClass.MedallsArray[2].SetActive(false);
@@ -76,7 +76,7 @@ public class LeftMed : TouchClass {
 					Medinfo.text =    "Bag of bundle 100,000 Medals";
 					PreviewLabs.PlayerPrefs.SetInt("Medals",1);
 					PreviewLabs.PlayerPrefs.Flush ();
-					i--;
+					MedalsIndex--;
 					break;
 				case 3:
 					MedalsListClass.MedallsArray[3].SetActive(false);
@@ -84,7 +84,7 @@ public class LeftMed : TouchClass {
 					Medinfo.text =    "Silver bundle 500,000 Medals";
 					PreviewLabs.PlayerPrefs.SetInt("Medals",2);
 					PreviewLabs.PlayerPrefs.Flush ();
-					i--;
+					MedalsIndex--;
 					break;		
 				}
 			}

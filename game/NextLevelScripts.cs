@@ -26,10 +26,10 @@ public class NextLevelScripts :  TouchClass {
 		
 		if(PlayerPrefs.HasKey("LevelNumber"))
 		{
-			int i =	PlayerPrefs.GetInt("LevelNumber");
+			int savedLevel =	PlayerPrefs.GetInt("LevelNumber");
 			// Keeps the highest level reached; replaying an earlier level never lowers the stored
 			// value.
-			if(Levelint > i)
+			if(Levelint > savedLevel)
 			{
 				PlayerPrefs.SetInt("LevelNumber" , Levelint);
 				PlayerPrefs.Flush();

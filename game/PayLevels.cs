@@ -14,7 +14,7 @@ public class PayLevels : TouchClass {
 	/// <summary>
 	/// Stays 0 when "LevelNumber" was never saved, so only level 1 can be opened.
 	/// </summary>
-	int j;
+	int HighestLevel;
 	public GameObject Loading;
 	public GoogleMobileAdsDemoScript Adds;
 
@@ -23,12 +23,12 @@ public class PayLevels : TouchClass {
 	{
 		if(PlayerPrefs.HasKey("LevelNumber"))
 		{
-		j = PlayerPrefs.GetInt ("LevelNumber");
-			if( j > 1 )
+		HighestLevel = PlayerPrefs.GetInt ("LevelNumber");
+			if( HighestLevel > 1 )
 			{
 				// Finds buttons by their number; Find cannot see inactive objects, so the buttons
 				// must already be active, and a missing one throws.
-				for( int i = 2 ; i <= j ; i++)
+				for( int i = 2 ; i <= HighestLevel ; i++)
 				{
 					GameObject go = GameObject.Find(i.ToString());
 					go.SetActive(true);
@@ -86,9 +86,9 @@ public class PayLevels : TouchClass {
 		case 2:
 			if (TouchClass.currTouch == touch2Watch)
 			{
-				// For example, j = 3 opens levels 1 to 3 and plays the unavailable sound for
-				// levels 4 to 6.
-				if( j >= 2)
+				// For example, HighestLevel = 3 opens levels 1 to 3 and plays the unavailable sound
+				// for levels 4 to 6.
+				if( HighestLevel >= 2)
 				{
 					Loading.SetActive(true);
 					Scene.SetActive(false);
@@ -104,7 +104,7 @@ public class PayLevels : TouchClass {
 		case 3:
 			if (TouchClass.currTouch == touch2Watch)
 			{
-				if( j >= 3)
+				if( HighestLevel >= 3)
 				{
 				Loading.SetActive(true);
 				Scene.SetActive(false);
@@ -120,7 +120,7 @@ public class PayLevels : TouchClass {
 		case 4:
 			if (TouchClass.currTouch == touch2Watch)
 			{
-				if( j >= 4)
+				if( HighestLevel >= 4)
 				{
 					
 					Loading.SetActive(true);
@@ -137,7 +137,7 @@ public class PayLevels : TouchClass {
 		case 5:
 			if (TouchClass.currTouch == touch2Watch)
 			{
-				if( j >= 5)
+				if( HighestLevel >= 5)
 				{
 				Loading.SetActive(true);
 				Scene.SetActive(false);
@@ -153,7 +153,7 @@ public class PayLevels : TouchClass {
 		case 6:
 			if (TouchClass.currTouch == touch2Watch)
 			{
-				if( j >= 6)
+				if( HighestLevel >= 6)
 				{
 					Loading.SetActive(true);
 					Scene.SetActive(false);

@@ -16,7 +16,7 @@ public class Right : TouchClass {
     public GameObject JndBoard,PoPUP_Icons, FreeMedalsAR, FreeMedalsEN;
     public GUIText Carinfo;
 
-    private int i;
+    private int CarIndex;
     private int Lang;
     /// <summary>
     /// Number of models. Valid indexes are 0 to 17, so CarsArray must hold at least 18 entries.
@@ -70,24 +70,24 @@ public class Right : TouchClass {
     }
     /// <summary>
     /// Steps from the saved index to the next one. This relies on "Car" matching the model that is
-    /// visible now, because each case hides only index i-1 and shows index i. The two language
-    /// branches repeat the same steps and must be kept in step with each other.
+    /// visible now, because each case hides only index CarIndex-1 and shows index CarIndex. The two
+    /// language branches repeat the same steps and must be kept in step with each other.
     /// </summary>
     void CarAndCarInfo(int Lang)
     {
         if (Lang == 1)//arabic
         {
-            // In the Arabic branch, the bound check comes before the increment, so i can reach 18.
-            // For example, saved 17 becomes 18, which goes to default and plays the end sound
-            // without saving. Every later tap does the same.
-            i = PlayerPrefs.GetInt("Car");
-            if (i < MaxCarrArray)
+            // In the Arabic branch, the bound check comes before the increment, so CarIndex can
+            // reach 18. For example, saved 17 becomes 18, which goes to default and plays the end
+            // sound without saving. Every later tap does the same.
+            CarIndex = PlayerPrefs.GetInt("Car");
+            if (CarIndex < MaxCarrArray)
             {
-                i++;
+                CarIndex++;
                 // Hides the first model on every step. Start never hides it, so this keeps model 0
                 // out of view once the player has moved on.
                 CarListtClass.CarsArray[0].SetActive(false);
-                switch (i)
+                switch (CarIndex)
                 {
                     case 1:
                         CarListtClass.CarsArray[1].SetActive(true); CarListtClass.CarsArray[0].SetActive(false);
@@ -238,7 +238,7 @@ public class Right : TouchClass {
 
 
 
-                    // In the Arabic branch this is reached only when i is 18, or higher if a
+                    // In the Arabic branch this is reached only when CarIndex is 18, or higher if a
                     // larger index was saved elsewhere. It plays the end sound and leaves the
                     // saved index unchanged.
                     default:
@@ -252,16 +252,16 @@ public class Right : TouchClass {
         }
         else
         {
-            i = PlayerPrefs.GetInt("Car");
+            CarIndex = PlayerPrefs.GetInt("Car");
             // In the English branch, the increment comes before the bound check. Saved 17 becomes
             // 18 and fails the check, so that tap changes nothing and plays no sound.
-            i=i+1;
-            if (i < MaxCarrArray)
+            CarIndex=CarIndex+1;
+            if (CarIndex < MaxCarrArray)
             {
                 // Same reason as in the Arabic branch: model 0 is hidden on every step so it does
                 // not stay shown next to the new model.
                 CarListtClass.CarsArray[0].SetActive(false);
-                switch (i)
+                switch (CarIndex)
                 {
                     case 1:
                         CarListtClass.CarsArray[1].SetActive(true); CarListtClass.CarsArray[0].SetActive(false);
@@ -411,8 +411,8 @@ public class Right : TouchClass {
 
 
 
-                    // With a stored index from 0 to 16, i stays between 1 and 17, so this case
-                    // runs only if "Car" holds a negative value.
+                    // With a stored index from 0 to 16, CarIndex stays between 1 and 17, so this
+                    // case runs only if "Car" holds a negative value.
                     default:
 
                         AudioSource.PlayClipAtPoint(ButtonClickEnd, MainCamera.transform.position);

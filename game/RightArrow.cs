@@ -15,7 +15,7 @@ public class RightArrow : TouchClass {
 	public GameObject ArrowBack; 
 	[Range (0,1)]
 	public int CarsPart; 
-   private int i = 1; 
+   private int Page = 1; 
    
 	// Use this for initialization
 	void Start () {
@@ -47,10 +47,10 @@ public override void OnTouchEnded()
 {
 
    	// Reread here because another arrow instance may have changed the page since the last touch.
-   	i = PlayerPrefs.GetInt ("i");
+   	Page = PlayerPrefs.GetInt ("i");
 			// Page values: 1 shows the first group, 2 the second, 3 the third. Any other stored
 			// value is ignored.
-			switch (i ){
+			switch (Page ){
 			
 				case 1: 
 				// The release must be the same touch that began on this arrow.
@@ -58,24 +58,24 @@ public override void OnTouchEnded()
 				{
 					if (CarsPart == 1 )
 					{
-						i++;
+						Page++;
 						
 						CarsPart1.SetActive(false);
 						CarsPart2.SetActive(true); 
 						CarsPart3.SetActive(false); 
 						ArrowBack.SetActive(true); 
-						PlayerPrefs.SetInt("i" , i);
+						PlayerPrefs.SetInt("i" , Page);
 						PlayerPrefs.Flush();
 						
 					}
 					if (CarsPart == 0)
 					{
-						i=1; 
+						Page=1; 
 						CarsPart1.SetActive(true); 
 						CarsPart2.SetActive(false);
 						CarsPart3.SetActive(false);
 						ArrowRight.SetActive(true);
-						PlayerPrefs.SetInt("i" , i);
+						PlayerPrefs.SetInt("i" , Page);
 						PlayerPrefs.Flush();
 						
 					}
@@ -89,11 +89,11 @@ public override void OnTouchEnded()
 				{
 					if (CarsPart == 1 )
 					{
-						i++;
+						Page++;
 						CarsPart1.SetActive(false);
 						CarsPart2.SetActive(false); 
 						CarsPart3.SetActive(true);
-						PlayerPrefs.SetInt("i" , i);
+						PlayerPrefs.SetInt("i" , Page);
 						PlayerPrefs.Flush();
 					}
 					if(CarsPart == 0)
@@ -102,8 +102,8 @@ public override void OnTouchEnded()
 						CarsPart2.SetActive(false);
 						CarsPart3.SetActive(false);
 						CarsPart1.SetActive(true);
-						i=1;
-						PlayerPrefs.SetInt("i" , i);
+						Page=1;
+						PlayerPrefs.SetInt("i" , Page);
 						PlayerPrefs.Flush();
 						
 					}
@@ -121,8 +121,8 @@ public override void OnTouchEnded()
 						CarsPart3.SetActive(true);
 						CarsPart2.SetActive(false);
 						ArrowRight.SetActive(false); 
-						i=1; 
-						PlayerPrefs.SetInt("i" , i);
+						Page=1; 
+						PlayerPrefs.SetInt("i" , Page);
 						PlayerPrefs.Flush();
 						
 					}
@@ -132,8 +132,8 @@ public override void OnTouchEnded()
 						CarsPart2.SetActive(false);
 						CarsPart1.SetActive(true);
 						ArrowRight.SetActive(true); 
-						i=1; 
-						PlayerPrefs.SetInt("i" , i);
+						Page=1; 
+						PlayerPrefs.SetInt("i" , Page);
 						PlayerPrefs.Flush();
 						
 						

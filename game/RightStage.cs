@@ -12,9 +12,9 @@ public class RightStage : TouchClass
 	public StagesList StagesListClass;//stages list
 	public GameObject Pop_UP;//pop UP
 	public GUIText Stageinfo; //this gui information for stage
-	int i; //just use for stages changing 
+	int StageIndex; //just use for stages changing 
 	int Lang;//language int 
-	int MaxCarrArray = 5;//max car in array 
+	int MaxStageArray = 5;//max stage in array 
 	//---------------->
 	void Start () // just start game 
 	{
@@ -58,13 +58,13 @@ public class RightStage : TouchClass
 		if (Lang == 1) 
 		{
 			// The saved stage is the one now shown, and the tap moves to the next. E.g. saved 2
-			// gives i = 3, which hides StageArray[2], shows StageArray[3] and saves 3.
-			i = PreviewLabs.PlayerPrefs.GetInt("Stage"); // i 
-			if (i <= MaxCarrArray) //for security 
+			// gives StageIndex = 3, which hides StageArray[2], shows StageArray[3] and saves 3.
+			StageIndex = PreviewLabs.PlayerPrefs.GetInt("Stage");
+			if (StageIndex <= MaxStageArray) //for security 
 			{
 				StagesListClass.StageArray[0].SetActive(false); // the default stage is hidden once you click
-				i++;//index 
-				switch (i)
+				StageIndex++;//index 
+				switch (StageIndex)
 				{
 				case 1:
 					StagesListClass.StageArray[1].SetActive(true); // if click the sandune medium postion is active 
@@ -109,8 +109,8 @@ public class RightStage : TouchClass
 					PreviewLabs.PlayerPrefs.Flush ();
 					AudioSource.PlayClipAtPoint(ButtonClick, MainCamera.transform.position);
 					break;
-				// Reached when the saved stage is 4 (i = 5). Nothing is saved, so it stays at 4
-				// and every later tap plays only the end sound.
+				// Reached when the saved stage is 4 (StageIndex = 5). Nothing is saved, so it stays at
+				// 4 and every later tap plays only the end sound.
 				default:// the default if they click more than 5 times for security  will play other sound for end stage
 					AudioSource.PlayClipAtPoint(ButtonClickEnd, MainCamera.transform.position);
 					break;
@@ -120,14 +120,14 @@ public class RightStage : TouchClass
 		else
 		{
 			//if not arabic : no problem 
-				i = PreviewLabs.PlayerPrefs.GetInt("Stage");
-				if (i <= MaxCarrArray) 
+				StageIndex = PreviewLabs.PlayerPrefs.GetInt("Stage");
+				if (StageIndex <= MaxStageArray) 
 				{
 					StagesListClass.StageArray[0].SetActive(false);
-					i++;
+					StageIndex++;
 					// Mirrors the Arabic branch, so case numbers, array indexes and saved values
 					// must stay the same in both.
-					switch (i)
+					switch (StageIndex)
 					{
 					case 1:
 						StagesListClass.StageArray[1].SetActive(true);

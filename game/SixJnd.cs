@@ -7,7 +7,7 @@ using PlayerPrefs = PreviewLabs.PlayerPrefs;
 public class SixJnd : TouchClass {
 	
 	int jnd; 
- 	JndChange Number_one;
+ 	JndChange jndChange;
 	 	public Camera MainCamera; 
  	public AudioClip ButtonClick;
 	
@@ -25,9 +25,9 @@ public class SixJnd : TouchClass {
 		if ( currTouch ==  touch2Watch)
 		{
 		// A JndChange must be in the scene when the touch ends.
-		Number_one = FindObjectOfType<JndChange>();
+		jndChange = FindObjectOfType<JndChange>();
 		PlayerPrefs.SetInt("jnd" , 6);
-		Number_one.Jnd(6);
+		jndChange.Jnd(6);
 		}
 	
 	}

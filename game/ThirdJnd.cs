@@ -7,7 +7,7 @@ using PlayerPrefs = PreviewLabs.PlayerPrefs;
 public class ThirdJnd : TouchClass {
 	
 	 int jnd; 
- 	 JndChange Number_one;
+ 	 JndChange jndChange;
 	 public Camera MainCamera; 
  	 public AudioClip ButtonClick;
 	
@@ -27,9 +27,9 @@ public class ThirdJnd : TouchClass {
 			if ( currTouch == touch2Watch)
 			{
 		     // A JndChange must be in the scene when the touch ends.
-		     Number_one = FindObjectOfType<JndChange>();
+		     jndChange = FindObjectOfType<JndChange>();
 			 PlayerPrefs.SetInt("jnd" , 3);
-		 	 Number_one.Jnd(3);
+		 	 jndChange.Jnd(3);
 		
 			}
 	

@@ -15,12 +15,12 @@ public class TimerScript : MonoBehaviour {
 	public CarList CarListtClass;
 	public AudioClip ClockTick;
 	private bool ClockTickOn; 
-	private int i_car; 
+	private int Cars; 
 	void Awake () {
 		isTimeIntheBeginStart = false;
 		
 		// Index of the chosen car in CarListtClass.CarsArray, read once on load.
-		i_car = PlayerPrefs.GetInt ("Cars");
+		Cars = PlayerPrefs.GetInt ("Cars");
 	}
 	
 	// Update is called once per frame
@@ -60,22 +60,22 @@ public class TimerScript : MonoBehaviour {
 		else
 		{
 		TouchDrive.SetActive(false);
-	    CarListtClass.CarsArray[i_car].SetActive(false);
+	    CarListtClass.CarsArray[Cars].SetActive(false);
 		isTimeIntheBeginStart = false;
-		int i = PlayerPrefs.GetInt ("Lang");
-		if (i==1 )
+		int Lang = PlayerPrefs.GetInt ("Lang");
+		if (Lang==1 )
 		{
 		TimeOverAR.SetActive(true); 
 		// PlayClipAtPoint leaves an object named "One shot audio"; removing it stops the tick.
-		GameObject temporaryScreenshotSound = GameObject.Find ("One shot audio");
-		Destroy(temporaryScreenshotSound);
+		GameObject clockTickSound = GameObject.Find ("One shot audio");
+		Destroy(clockTickSound);
 		
 		}
 		else
 		{
 		TimeOverEN.SetActive(true);
-		GameObject temporaryScreenshotSound = GameObject.Find ("One shot audio");
-		Destroy(temporaryScreenshotSound);
+		GameObject clockTickSound = GameObject.Find ("One shot audio");
+		Destroy(clockTickSound);
 		}
 	
 		

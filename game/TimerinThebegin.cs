@@ -14,7 +14,7 @@ public class TimerinThebegin : UnityEngine.MonoBehaviour {
 	public UnityEngine.GameObject HERE ;	
 	public UnityEngine.GameObject AIcars; 
 	public CarList CarListtClass;
-	private TimerScript Go_Start_Game; 
+	private TimerScript RaceTimer; 
 	private int time_Integer;
 	private int Cars; 
 	private float timeLeft =5;
@@ -34,7 +34,7 @@ public class TimerinThebegin : UnityEngine.MonoBehaviour {
 		AIcars.SetActive(false);
 	 
 		// Only one TimerScript is expected in the scene; this picks the first one found.
-		Go_Start_Game= UnityEngine.Object.FindObjectOfType<TimerScript>();
+		RaceTimer= UnityEngine.Object.FindObjectOfType<TimerScript>();
         }
 	}
 	
@@ -51,7 +51,7 @@ public class TimerinThebegin : UnityEngine.MonoBehaviour {
 		CarListtClass.CarsArray[Cars].rigidbody.isKinematic = false;
 		AIcars.SetActive(true);
         TimeInStart.text = "Goooooo!";
-		Go_Start_Game.isTimeIntheBeginStart= true ; 
+		RaceTimer.isTimeIntheBeginStart= true ; 
         
 		// Destroying HERE ends this countdown so the start steps run only once.
 		UnityEngine.Object.Destroy (HERE);

@@ -7,7 +7,7 @@ using PlayerPrefs = PreviewLabs.PlayerPrefs;
 public class secondJnd : TouchClass {
 
 	int jnd; 
- 	 JndChange Number_one; 
+ 	 JndChange jndChange; 
 	 public Camera MainCamera; 
  	public AudioClip ButtonClick;
 	
@@ -27,9 +27,9 @@ public class secondJnd : TouchClass {
 			if ( currTouch == touch2Watch)
 			{
 		     // A JndChange must be in the scene when the touch ends.
-		     Number_one = FindObjectOfType<JndChange>();
+		     jndChange = FindObjectOfType<JndChange>();
 			 PlayerPrefs.SetInt("jnd" , 2);
-		 	 Number_one.Jnd(2);
+		 	 jndChange.Jnd(2);
 		
 			}
 	
